@@ -1,0 +1,25 @@
+// Stand-in of the game engine for this project: written from the callers in src/, not the engine's code.
+namespace UnityEngine {
+	/// <summary>
+	/// A grid of pixels.
+	/// </summary>
+	public class Texture2D : Object {
+		int width;
+		internal Color[] pixels;
+
+		public Texture2D (int width, int height) {
+			this.width = width;
+			pixels = new Color[width * height];
+		}
+
+		public void SetPixel (int x, int y, Color color) {
+			pixels[y * width + x] = color;
+		}
+
+		/// <summary>
+		/// Would send the pixels to the graphics card; there is none here.
+		/// </summary>
+		public void Apply () {
+		}
+	}
+}

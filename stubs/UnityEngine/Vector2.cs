@@ -1,0 +1,63 @@
+// Stand-in of the game engine for this project: written from the callers in src/, not the engine's code.
+namespace UnityEngine {
+	/// <summary>
+	/// A 2D point or direction.
+	/// </summary>
+	public struct Vector2 {
+		public float x;
+		public float y;
+
+		public Vector2 (float x, float y) {
+			this.x = x;
+			this.y = y;
+		}
+
+		public static Vector2 zero {
+			get { return new Vector2(0f, 0f); }
+		}
+
+		public static Vector2 operator + (Vector2 a, Vector2 b) {
+			return new Vector2(a.x + b.x, a.y + b.y);
+		}
+
+		public static Vector2 operator - (Vector2 a, Vector2 b) {
+			return new Vector2(a.x - b.x, a.y - b.y);
+		}
+
+		public static Vector2 operator - (Vector2 a) {
+			return new Vector2(-a.x, -a.y);
+		}
+
+		public static Vector2 operator * (Vector2 a, float d) {
+			return new Vector2(a.x * d, a.y * d);
+		}
+
+		public static Vector2 operator * (float d, Vector2 a) {
+			return a * d;
+		}
+
+		public static bool operator == (Vector2 a, Vector2 b) {
+			return a.x == b.x && a.y == b.y;
+		}
+
+		public static bool operator != (Vector2 a, Vector2 b) {
+			return !(a == b);
+		}
+
+		public static implicit operator Vector3 (Vector2 v) {
+			return new Vector3(v.x, v.y, 0f);
+		}
+
+		public static implicit operator Vector2 (Vector3 v) {
+			return new Vector2(v.x, v.y);
+		}
+
+		public override bool Equals (object other) {
+			return other is Vector2 v && this == v;
+		}
+
+		public override int GetHashCode () {
+			return x.GetHashCode() ^ (y.GetHashCode() << 2);
+		}
+	}
+}

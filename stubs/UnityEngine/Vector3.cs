@@ -1,0 +1,49 @@
+// Stand-in of the game engine for this project: written from the callers in src/, not the engine's code.
+namespace UnityEngine {
+	/// <summary>
+	/// A 3D point or direction; the game uses x and y.
+	/// </summary>
+	public struct Vector3 {
+		public float x;
+		public float y;
+		public float z;
+
+		public Vector3 (float x, float y, float z) {
+			this.x = x;
+			this.y = y;
+			this.z = z;
+		}
+
+		public static Vector3 zero {
+			get { return new Vector3(0f, 0f, 0f); }
+		}
+
+		public static Vector3 operator + (Vector3 a, Vector3 b) {
+			return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+		}
+
+		public static Vector3 operator - (Vector3 a, Vector3 b) {
+			return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
+		}
+
+		public static Vector3 operator * (Vector3 a, float d) {
+			return new Vector3(a.x * d, a.y * d, a.z * d);
+		}
+
+		public static bool operator == (Vector3 a, Vector3 b) {
+			return a.x == b.x && a.y == b.y && a.z == b.z;
+		}
+
+		public static bool operator != (Vector3 a, Vector3 b) {
+			return !(a == b);
+		}
+
+		public override bool Equals (object other) {
+			return other is Vector3 v && this == v;
+		}
+
+		public override int GetHashCode () {
+			return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
+		}
+	}
+}
