@@ -53,7 +53,7 @@ namespace UnityEngine {
 							continue;
 						float depth = Depth(own, other, out Vector2 push);
 						if (depth > 0f)
-							KeepOut(body, push, depth);
+							KeepOut(body, bodies[other], push, depth);
 					}
 				}
 			}
@@ -90,10 +90,21 @@ namespace UnityEngine {
 			}
 		}
 
-		// Moves the body out along push and takes away its speed into the surface, with friction.
-		static void KeepOut (Rigidbody2D body, Vector2 push, float depth) {
-			body.transform.position = body.transform.position + (Vector3)push;
+		// Moves the body out along push. Against a solid without a moving body it loses its speed into
+		// the surface, with friction; two moving bodies share the push and their speed along it.
+		static void KeepOut (Rigidbody2D body, Rigidbody2D other, Vector2 push, float depth) {
 			Vector2 normal = push * (1f / depth);
+			if (other != null && !other.isKinematic) {
+				body.transform.position = body.transform.position + (Vector3)(push * 0.5f);
+				other.transform.position = other.transform.position - (Vector3)(push * 0.5f);
+				float closing = Dot(body.velocity - other.velocity, normal);
+				if (closing < 0f) {
+					body.velocity = body.velocity - normal * (closing / 2f);
+					other.velocity = other.velocity + normal * (closing / 2f);
+				}
+				return;
+			}
+			body.transform.position = body.transform.position + (Vector3)push;
 			float into = Dot(body.velocity, normal);
 			if (into >= 0f)
 				return;
