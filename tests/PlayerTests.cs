@@ -5,12 +5,6 @@ using Xunit;
 /// Player, camera and HUD jobs, played on the level.
 /// </summary>
 public class PlayerTests {
-	static Transform Put (string name, float x, float y = -2f) {
-		Transform t = GameObject.Find(name).transform;
-		t.position = new Vector3(x, y, 0f);
-		return t;
-	}
-
 	[Fact]
 	public void SpaceJumpsFromTheGroundOnlyAndThePlayerLands () {
 		Level.Build();
@@ -48,9 +42,9 @@ public class PlayerTests {
 	}
 
 	[Theory]
-	[InlineData(-1.5f, KeyCode.RightArrow, 1f)]
-	[InlineData(1.5f, KeyCode.LeftArrow, -1f)]
-	public void TwoHitsKillADragonAndKnockItAway (float side, KeyCode facing, float away) {
+	[InlineData(-1f)]
+	[InlineData(1f)]
+	public void TwoHitsKillADragonAndKnockItAway (float side) {
 		Level.Build();
 		Level.Play(1);
 		StatManager dragon = GameObject.Find("dragon").GetComponent<StatManager>();
@@ -58,17 +52,16 @@ public class PlayerTests {
 		Level.Play(10, KeyCode.K);
 		Assert.Equal(25f, dragon.health);
 		for (int hit = 1; hit <= 2; hit++) {
-			Put("Player", dragon.transform.position.x + side);
-			Level.Play(1, facing);
-			Level.Play(6, KeyCode.K);
+			Act.Hit(dragon.transform, side);
 			Assert.Equal(25f - 20f * hit, dragon.health);
 		}
 		Assert.False(dragon.isAlive);
 		Assert.True(dragon.transform.localScale.y < 0f);
 		Vector2 before = body.velocity;
 		Level.Play(1);
-		Assert.InRange((body.velocity.x - before.x) * away, 5.5f, 6.5f);
+		Assert.InRange((before.x - body.velocity.x) * side, 5.5f, 6.5f);
 		Assert.InRange(body.velocity.y - before.y, 3.5f, 4f);
+		Assert.True(dragon.GetComponent<BoxCollider2D>().isTrigger && dragon.GetComponent<CircleCollider2D>().isTrigger);
 	}
 
 	[Fact]
@@ -77,7 +70,7 @@ public class PlayerTests {
 		Level.Play(1);
 		MovePlayer player = GameObject.Find("Player").GetComponent<MovePlayer>();
 		Transform dragon = GameObject.Find("dragon").transform;
-		float start = Put("Player", dragon.position.x - 2f).position.x;
+		float start = Act.Put("Player", dragon.position.x - 2f).position.x;
 		for (int i = 0; i < 30 && player.health == 100f; i++)
 			Level.Play(1);
 		Assert.Equal(95f, player.health);
@@ -87,7 +80,7 @@ public class PlayerTests {
 		StatManager squid = GameObject.Find("squid").GetComponent<StatManager>();
 		squid.TakeDamage(43f);
 		Level.Play(1);
-		Put("Player", squid.transform.position.x - 2f);
+		Act.Put("Player", squid.transform.position.x - 2f);
 		Level.Play(60, KeyCode.RightArrow);
 		Assert.Equal(95f, player.health);
 		Assert.InRange(squid.transform.position.x - player.transform.position.x, 0.9f, 1.3f);
@@ -98,9 +91,9 @@ public class PlayerTests {
 		Level.Build();
 		Level.Play(1);
 		MovePlayer player = GameObject.Find("Player").GetComponent<MovePlayer>();
-		Put("Player", 26f);
+		Act.Put("Player", 26f);
 		Level.Play(2);
-		Put("Player", 18f, -1f);
+		Act.Put("Player", 18f, -1f);
 		Level.Play(115);
 		Assert.Equal(-50f, player.health);
 		Assert.Equal(true, player.GetComponent<Animator>().parameters["Dead"]);
@@ -129,7 +122,7 @@ public class PlayerTests {
 		Level.Build();
 		Level.Play(1);
 		Assert.Equal(new[] { "box (x:5, y:10, width:200, height:20) RGBA(1, 0, 0, 1)", "box (x:5, y:10, width:200, height:20) RGBA(0, 1, 0, 1)" }, GUI.Drawn);
-		Put("Player", 18f, -1f);
+		Act.Put("Player", 18f, -1f);
 		Level.Play(2);
 		Assert.Equal("box (x:5, y:10, width:-100, height:20) RGBA(0, 1, 0, 1)", GUI.Drawn[1]);
 	}
