@@ -77,7 +77,7 @@ public static class Level {
 		Icon(Make("panda_single", 0f, 0f, panda));
 
 		Princess();
-		Make("enemy spawner", 212f, 0f).AddComponent<EnemySpawner>().playerLayerMask = 1 << PlayerLayer;
+		Make("enemy spawner", 216f, 0f).AddComponent<EnemySpawner>().playerLayerMask = 1 << PlayerLayer;
 		Ending(232f);
 	}
 

@@ -11,12 +11,14 @@ public static class Act {
 	}
 
 	/// <summary>
-	/// Puts the player beside the target (side below zero: on its left), turns it to face the target
-	/// and presses K until the hit has landed.
+	/// Keeps the player beside the target (side below zero: on its left), facing it, and presses K
+	/// once, until the hit has landed.
 	/// </summary>
 	public static void Hit (Transform target, float side = -1f) {
-		Put("Player", target.position.x + 1.5f * side);
-		Level.Play(1, side < 0 ? KeyCode.RightArrow : KeyCode.LeftArrow);
-		Level.Play(6, KeyCode.K);
+		KeyCode toward = side < 0 ? KeyCode.RightArrow : KeyCode.LeftArrow;
+		for (int frame = 0; frame < 6; frame++) {
+			Put("Player", target.position.x + 1.5f * side);
+			Level.Play(1, frame == 0 ? new[] { KeyCode.K, toward } : new[] { toward });
+		}
 	}
 }

@@ -33,9 +33,10 @@ public class EnemyTests {
 			Level.Play(1);
 			Assert.False(dragon.alerted);
 		}
-		Level.Play(50);
-		for (int i = 0; i < 500 && !dragon.alerted; i++)
-			Level.Play(1);
+		Level.Play(100);
+		Transform circle = dragon.transform.Find("DetectionCircle");
+		Act.Put("Player", circle.position.x + 3f * (circle.position.x - dragon.transform.position.x));
+		Level.Play(1);
 		Assert.True(dragon.alerted);
 		Level.Play(100);
 		Assert.True(GameObject.Find("Player").GetComponent<MovePlayer>().health < 100f);

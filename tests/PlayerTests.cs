@@ -58,6 +58,7 @@ public class PlayerTests {
 		Assert.False(dragon.isAlive);
 		Assert.True(dragon.transform.localScale.y < 0f);
 		Vector2 before = body.velocity;
+		Act.Put("Player", -14f);
 		Level.Play(1);
 		Assert.InRange((before.x - body.velocity.x) * side, 5.5f, 6.5f);
 		Assert.InRange(body.velocity.y - before.y, 3.5f, 4f);

@@ -38,6 +38,8 @@ namespace UnityEngine {
 			Dictionary<Collider2D, Rigidbody2D> bodies = new Dictionary<Collider2D, Rigidbody2D>();
 			foreach (Collider2D c in colliders)
 				bodies[c] = BodyOf(c.transform);
+			// Pairs that pressed into each other while moving touch, even if they have parted since.
+			HashSet<(Collider2D, Collider2D)> pressed = new HashSet<(Collider2D, Collider2D)>();
 			foreach (Rigidbody2D body in Engine.All<Rigidbody2D>()) {
 				Vector2 force = body.force;
 				body.force = Vector2.zero;
@@ -52,8 +54,10 @@ namespace UnityEngine {
 						if (other.isTrigger || bodies[other] == body)
 							continue;
 						float depth = Depth(own, other, out Vector2 push);
-						if (depth > 0f)
+						if (depth > 0f) {
 							KeepOut(body, bodies[other], push, depth);
+							pressed.Add(Pair(own, other));
+						}
 					}
 				}
 			}
@@ -62,9 +66,9 @@ namespace UnityEngine {
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider2D a = colliders[i], b = colliders[j];
-					if (bodies[a] == bodies[b] || Depth(a, b, out _) < -contactGap)
+					(Collider2D, Collider2D) pair = Pair(a, b);
+					if (bodies[a] == bodies[b] || !pressed.Contains(pair) && Depth(a, b, out _) < -contactGap)
 						continue;
-					(Collider2D, Collider2D) pair = a.id < b.id ? (a, b) : (b, a);
 					if (touching.TryGetValue(pair, out bool wasTrigger))
 						now[pair] = wasTrigger;
 					else {
@@ -112,6 +116,10 @@ namespace UnityEngine {
 			float speed = Length(slide);
 			float kept = Math.Max(0f, speed + friction * into);
 			body.velocity = speed > 0f ? slide * (kept / speed) : slide;
+		}
+
+		static (Collider2D, Collider2D) Pair (Collider2D a, Collider2D b) {
+			return a.id < b.id ? (a, b) : (b, a);
 		}
 
 		static Rigidbody2D BodyOf (Transform t) {
