@@ -27,7 +27,7 @@ public class Screen {
 				.Where(p => appeared || !before.parameters.TryGetValue(p.Key, out object old) || !old.Equals(p.Value))
 				.Select(p => p.Key + "=" + string.Format(CultureInfo.InvariantCulture, "{0}", p.Value));
 			if (appeared || before.place != now[o].place || before.facing != now[o].facing || changed.Any())
-				output.WriteLine((appeared ? "+ " : "  ") + o.name + " at " + Format(t.position) + " facing " + now[o].facing + " " + string.Join(" ", changed));
+				output.WriteLine(((appeared ? "+ " : "  ") + o.name + " at " + Format(t.position) + " facing " + now[o].facing + " " + string.Join(" ", changed)).TrimEnd());
 		}
 		foreach (GameObject gone in seen.Keys.Where(o => !now.ContainsKey(o)))
 			output.WriteLine("- " + gone.name + " gone");

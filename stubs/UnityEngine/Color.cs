@@ -11,7 +11,7 @@ namespace UnityEngine {
 		public float b;
 		public float a;
 
-		public Color (float r, float g, float b, float a) {
+		internal Color (float r, float g, float b, float a) {
 			this.r = r;
 			this.g = g;
 			this.b = b;
