@@ -6,7 +6,7 @@ using UnityEngine;
 /// object that the scripts look up, and plays it a number of frames with keys held.
 /// </summary>
 public static class Level {
-	public const int GroundLayer = 8, PlayerLayer = 9, EnemiesLayer = 10, LadderLayer = 11;
+	const int GroundLayer = 8, PlayerLayer = 9, EnemiesLayer = 10, LadderLayer = 11;
 	const float groundTop = -3f;
 
 	public static void Build () {
