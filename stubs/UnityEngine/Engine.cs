@@ -51,7 +51,7 @@ namespace UnityEngine {
 			Physics2D.Step();
 			Send("Update");
 			foreach (Routine r in routines.ToArray())
-				if (!r.owner.destroyed && routines.Contains(r) && r.resumeAt <= Now + 1e-6)
+				if (routines.Contains(r) && r.resumeAt <= Now + 1e-6)
 					Resume(r);
 			GUI.drawn.Clear();
 			Send("OnGUI");
@@ -118,7 +118,7 @@ namespace UnityEngine {
 
 		static void Send (string method) {
 			foreach (MonoBehaviour b in Behaviours())
-				if (b.started && b.enabled && !b.destroyed)
+				if (b.started && b.enabled)
 					b.Call(method);
 		}
 	}
