@@ -2,8 +2,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Builds the level on one ground that runs right from the player's start at (-14, -2), with every
-/// object that the scripts look up, and plays it a number of frames with keys held.
+/// Builds the level on a ground that runs from x -50 to 245 between two walls, past the player's start
+/// at (-14, -2), with every object that the scripts look up, and plays it a number of frames with keys
+/// held.
 /// </summary>
 public static class Level {
 	const int GroundLayer = 8, PlayerLayer = 9, EnemiesLayer = 10, LadderLayer = 11;
@@ -11,8 +12,12 @@ public static class Level {
 
 	public static void Build () {
 		Engine.Clear();
-		GameObject ground = Make("ground", 115f, groundTop - 1f);
-		Box(ground, 260f, 2f).gameObject.layer = GroundLayer;
+		// The dropped hall ladder's feet fill the socket at 232 flush with the ground's top.
+		Ground("ground", -50f, 231.75f, groundTop);
+		Ground("hall ladder socket", 231.75f, 232.25f, groundTop - 1f);
+		Ground("ground past the hall ladder", 232.25f, 245f, groundTop);
+		Box(Make("left wall", -51f, 15f), 2f, 40f);
+		Box(Make("right wall", 246f, 15f), 2f, 40f);
 
 		GameObject player = Make("Player", -14f, -2f);
 		player.tag = "Player";
@@ -126,9 +131,9 @@ public static class Level {
 		Box(ladder, 3f, 12f, true);
 		Body(ladder, true);
 		ladder.AddComponent<VikingHallLadder>();
-		GameObject feet = Make("hall ladder feet", 0f, -5.85f, ladder);
+		GameObject feet = Make("hall ladder feet", 0f, -6.5f, ladder);
 		feet.layer = GroundLayer;
-		Box(feet, 1f, 0.3f);
+		Box(feet, 0.5f, 1f);
 
 		Make("Viking1_final_scene", x - 4f, 10f);
 		Make("Viking2_final_scene", x + 4f, 10f);
@@ -139,6 +144,12 @@ public static class Level {
 		for (int i = 0; i < places.Length; i++)
 			Make("end_speech_bubble" + (i + 1), places[i], 2f + Mathf.Abs(places[i]) / 3f, end);
 		end.AddComponent<EndScene>();
+	}
+
+	// A piece of ground from left to right, with its bottom at the ground's bottom.
+	static void Ground (string name, float left, float right, float top) {
+		GameObject piece = Make(name, (left + right) / 2f, (top + groundTop - 2f) / 2f);
+		Box(piece, right - left, top - groundTop + 2f).gameObject.layer = GroundLayer;
 	}
 
 	static void Spikes (string name, float x, float height) {

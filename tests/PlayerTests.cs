@@ -116,6 +116,9 @@ public class PlayerTests {
 		Assert.InRange(lag, 1f, 3f);
 		Level.Play(400, KeyCode.LeftArrow);
 		Assert.Equal(-45f, camera.position.x);
+		Transform player = GameObject.Find("Player").transform;
+		Assert.Equal(-49.5f, player.position.x, 2);
+		Assert.Equal(-2f, player.position.y, 2);
 	}
 
 	[Fact]

@@ -176,6 +176,11 @@ public class QuestTests {
 		Player.AquireWorld();
 		Level.Play(150);
 		Assert.Equal(3f, ladder.position.y, 2);
+		Act.Put("Player", 206f);
+		Level.Play(250, KeyCode.RightArrow);
+		Assert.InRange(Player.transform.position.x, 233f, 244.51f);
+		Assert.Equal(232f, ladder.position.x, 2);
+		Assert.Equal(3f, ladder.position.y, 2);
 		Act.Put("Player", 231f);
 		Level.Play(70, KeyCode.UpArrow);
 		Assert.True(Player.beingSpokenTo);
