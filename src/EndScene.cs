@@ -120,6 +120,8 @@ public class EndScene : MonoBehaviour {
 		// solid colour.
 		GUI.skin.box.normal.background = texture;
 		GUI.Box(position, GUIContent.none);
+		// OnGUI runs several times a frame, so each pass's texture is destroyed once drawn.
+		Destroy(texture);
 	}
 
 	IEnumerator SpeakToPlayer()

@@ -46,12 +46,15 @@ public class HealthBar : MonoBehaviour {
 
     private void DrawQuad(Rect position, Color color)
     {
-        // A new texture is created on every call, and OnGUI can run several times per frame.
+        // A new texture is created on every call, and OnGUI can run several times per frame, so
+        // each is destroyed once drawn.
         Texture2D texture = new Texture2D(1, 1);
         texture.SetPixel(0, 0, color);
         texture.Apply();
-        // This changes the shared box style, so every GUI box drawn afterwards uses this colour.
+        // This changes the shared box style, so every GUI box drawn afterwards in this frame uses
+        // this colour.
         GUI.skin.box.normal.background = texture;
         GUI.Box(position, GUIContent.none);
+        Destroy(texture);
     }
 }

@@ -95,7 +95,7 @@ public class MovePlayer : MonoBehaviour {
 
 
 	void Update() {
-		if (isAlive && !beingSpokenTo) {
+		if (isAlive && !beingSpokenTo && health > 0) {
 
 			//player movement
 			float move = Input.GetAxis ("Horizontal");
@@ -162,11 +162,11 @@ public class MovePlayer : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Health may go below zero; every hit at or below zero starts Die again.
+	/// Health may go below zero; only the hit that takes it to zero or below starts Die.
 	/// </summary>
 	void TakeDamage (float damage) {
 		health -= damage;
-		if (health <= 0) {
+		if (health <= 0 && health + damage > 0) {
 			StartCoroutine(Die ());
 		}
 	}

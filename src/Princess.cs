@@ -56,9 +56,9 @@ public class Princess : MonoBehaviour {
 				axeSet = true;
 			}
 			if (enraged && !rageCoroutineInitiated) {
-				// rageCoroutineInitiated is never set, so both coroutines restart every frame
-				// while enraged; each HuntEnemies run sets velocity once, which keeps the princess
-				// moving.
+				// Started once; MoveAxe and HuntEnemies each start themselves again while the rage
+				// lasts.
+				rageCoroutineInitiated = true;
 				StartCoroutine(MoveAxe());
 				StartCoroutine (HuntEnemies());
 			}
@@ -99,6 +99,8 @@ public class Princess : MonoBehaviour {
 		else if (enraged)
 			GetComponent<Rigidbody2D> ().velocity = new Vector2(-moveSpeed, 0);
 		yield return new WaitForSeconds (.1f);
+		if (enraged)
+			StartCoroutine(HuntEnemies());
 	}
 
 	IEnumerator MoveAxe() {

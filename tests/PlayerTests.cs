@@ -126,6 +126,9 @@ public class PlayerTests {
 		Level.Build();
 		Level.Play(1);
 		Assert.Equal(new[] { "box (x:5, y:10, width:200, height:20) RGBA(1, 0, 0, 1)", "box (x:5, y:10, width:200, height:20) RGBA(0, 1, 0, 1)" }, GUI.Drawn);
+		int textures = Texture2D.Live;
+		Level.Play(10);
+		Assert.Equal(textures, Texture2D.Live);
 		Act.Put("Player", 18f, -1f);
 		Level.Play(2);
 		Assert.Equal("box (x:5, y:10, width:-100, height:20) RGBA(0, 1, 0, 1)", GUI.Drawn[1]);

@@ -56,9 +56,13 @@ public class QuestTests {
 
 	[Fact]
 	public void SwitchesWrapAndTwoOneFourRevealTheFishToTake () {
-		Level.Build();
-		Level.Play(1);
-		Transform fish = GameObject.Find("fish").transform;
+		Transform fish;
+		// The switches start at random, one time in 64 at the answer, which frees the fish at once.
+		do {
+			Level.Build();
+			Level.Play(1);
+			fish = GameObject.Find("fish").transform;
+		} while (fish.position.x != 100f);
 		foreach ((string name, int answer) in new[] { ("SwitchMiddle", 0), ("SwitchLeft", 2), ("SwitchRight", 4), ("SwitchMiddle", 1) }) {
 			Switch lever = GameObject.Find(name).GetComponent<Switch>();
 			Animator panel = lever.transform.Find("panel_wall").GetComponent<Animator>();
@@ -147,11 +151,19 @@ public class QuestTests {
 		Assert.False(princess.isCaptured());
 		Assert.True(princess.ragingRight);
 		float farthest = 0f;
+		Transform axe = GameObject.Find("double-axe").transform;
+		Vector3 swing = axe.position - princess.transform.position;
+		int swings = 0;
 		for (int i = 0; i < 400; i++) {
 			Level.Play(1);
 			farthest = Mathf.Clamp(princess.transform.position.x, farthest, 1000f);
+			if (axe.position - princess.transform.position != swing)
+				swings++;
+			swing = axe.position - princess.transform.position;
 		}
-		Assert.InRange(farthest, 224f, 224.3f);
+		Assert.InRange(farthest, 224f, 225.4f);
+		// The axe swings every 0.5 s of the rage, not every frame.
+		Assert.InRange(swings, 10, 18);
 		Assert.False(princess.ragingRight);
 		Assert.Equal(false, princess.GetComponent<Animator>().parameters["Enraged"]);
 		Assert.Equal(1000f, GameObject.Find("carving rocks").transform.position.y);
@@ -204,5 +216,8 @@ public class QuestTests {
 		Assert.DoesNotContain(GUI.Drawn, d => d.Contains("Thank You"));
 		Level.Play(110);
 		Assert.Equal(new[] { "box (x:0, y:0, width:2000, height:2000) RGBA(0, 0, 0, 1)", "label (x:20, y:20, width:500, height:500) \"To Be Continued..?\"", "label (x:20, y:540, width:200, height:200) \"Thank You For Playing\"" }, GUI.Drawn.Skip(2));
+		int textures = Texture2D.Live;
+		Level.Play(10);
+		Assert.Equal(textures, Texture2D.Live);
 	}
 }

@@ -25,7 +25,7 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// Empties the scene, the prefabs, the keys and the clock, for a new level.
+		/// Empties the scene, the prefabs, the textures, the keys and the clock, for a new level.
 		/// </summary>
 		public static void Clear () {
 			objects.Clear();
@@ -35,6 +35,7 @@ namespace UnityEngine {
 			Physics2D.touching.Clear();
 			Input.Hold();
 			GUI.drawn.Clear();
+			Texture2D.live.Clear();
 			frameCount = 0;
 		}
 
@@ -92,6 +93,8 @@ namespace UnityEngine {
 				}
 				objects.Remove(g);
 			}
+			else if (o is Texture2D texture)
+				Texture2D.live.Remove(texture);
 		}
 
 		/// <summary>
