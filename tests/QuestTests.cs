@@ -157,9 +157,10 @@ public class QuestTests {
 		for (int i = 0; i < 400; i++) {
 			Level.Play(1);
 			farthest = Mathf.Clamp(princess.transform.position.x, farthest, 1000f);
-			if (axe.position - princess.transform.position != swing)
+			Vector3 now = axe.position - princess.transform.position;
+			if (now != swing)
 				swings++;
-			swing = axe.position - princess.transform.position;
+			swing = now;
 		}
 		Assert.InRange(farthest, 224f, 225.4f);
 		// The axe swings every 0.5 s of the rage, not every frame.
