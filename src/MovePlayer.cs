@@ -95,12 +95,13 @@ public class MovePlayer : MonoBehaviour {
 
 
 	void Update() {
-		if (isAlive && !beingSpokenTo && health > 0) {
+		if (isAlive && !beingSpokenTo) {
 
 			//player movement
-			float move = Input.GetAxis ("Horizontal");
+			float move = health > 0 ? Input.GetAxis ("Horizontal") : 0f;
 			// Horizontal speed is set directly rather than by force, so moveForce has no effect
-			// here; y velocity is kept so jumps and falls carry on.
+			// here; y velocity is kept so jumps and falls carry on. A dead player reads no input,
+			// so this holds it still against knock-backs until it respawns.
 			GetComponent<Rigidbody2D>().velocity = new Vector2 (move*maxSpeed, GetComponent<Rigidbody2D>().velocity.y);
 			anim.SetFloat ("xSpeed", Mathf.Abs (move));
 			
@@ -115,7 +116,7 @@ public class MovePlayer : MonoBehaviour {
 			if (Input.GetKeyDown(KeyCode.K) && health > 0) {
 				StartCoroutine (Attack());
 			}
-			if (isClimbing) {
+			if (isClimbing && health > 0) {
 				Climb ();
 			}
 		}

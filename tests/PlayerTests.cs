@@ -103,6 +103,17 @@ public class PlayerTests {
 		Assert.Equal(100f, player.health);
 		Assert.Equal(26f, player.transform.position.x, 1);
 		Assert.Equal(false, player.GetComponent<Animator>().parameters["Dead"]);
+		// Killed beside a living squid, it stays where it fell until it comes back at the checkpoint.
+		player.health = 5f;
+		Act.Put("Player", GameObject.Find("squid").transform.position.x - 1.2f);
+		for (int frame = 0; frame < 100 && player.health > 0; frame++)
+			Level.Play(1);
+		float fell = player.transform.position.x;
+		Level.Play(100);
+		Assert.Equal(true, player.GetComponent<Animator>().parameters["Dead"]);
+		Assert.InRange(player.transform.position.x, fell - 2f, fell + 2f);
+		Level.Play(30);
+		Assert.Equal(26f, player.transform.position.x, 1);
 	}
 
 	[Fact]
