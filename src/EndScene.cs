@@ -40,10 +40,10 @@ public class EndScene : MonoBehaviour {
 		speechBubblePositions = new Vector2[numberOfSpeakingCharacters];
 		// Bubble spots are read from the scene before the hide loop moves them, so each speaker's
 		// spot must come from one of their own bubbles.
-		speechBubblePositions[yellowViking] = (Vector2)speechBubbles[1].position;
-		speechBubblePositions[blueViking] = (Vector2)speechBubbles[2].position;
-		speechBubblePositions[greenViking] = (Vector2)speechBubbles[5].position;
-		speechBubblePositions[princess] = (Vector2)speechBubbles[0].position;
+		speechBubblePositions[yellowViking] = speechBubbles[1].position;
+		speechBubblePositions[blueViking] = speechBubbles[2].position;
+		speechBubblePositions[greenViking] = speechBubbles[5].position;
+		speechBubblePositions[princess] = speechBubbles[0].position;
 
 
 		//find who will speak each bubble frame
@@ -144,14 +144,14 @@ public class EndScene : MonoBehaviour {
 
 	void RevealSpeechBubble(Transform speechBubble, int speakingCharacter)
 	{
-		// Casting to Vector3 sets z to 0.
-		speechBubble.position = (Vector3)speechBubblePositions[speakingCharacter];
+		// A Vector2 spot becomes a position with z 0.
+		speechBubble.position = speechBubblePositions[speakingCharacter];
 	}
 
 	void HideSpeechBubble(Transform speechBubble, int speakingCharacter)
 	{
 		
 		// A bubble for a speaker whose spot is (3, 2) is parked at (3, 1002), out of view.
-		speechBubble.position = (Vector3)(speechBubblePositions[speakingCharacter] + new Vector2(0f,bubbleHideDistance));
+		speechBubble.position = speechBubblePositions[speakingCharacter] + new Vector2(0f,bubbleHideDistance);
 	}
 }

@@ -29,16 +29,16 @@ public class Princess : MonoBehaviour {
 		anim = GetComponent<Animator>();
 		anim.SetBool ("Captured", true);
 		axe = GameObject.Find ("double-axe");
-		axeStartPosition = (Vector2) axe.transform.position; 
+		axeStartPosition = axe.transform.position; 
 		axeRotationPoint = GameObject.Find("axe-rotation-point");
-		startPosition = (Vector2)transform.position;
+		startPosition = transform.position;
 		numberOfSpeakingFrames = 4;
 		speechBubbles = new Transform[numberOfSpeakingFrames];
 		speechBubbles[0] = transform.Find("princess_speech_bubble1");
 		speechBubbles[1] = transform.Find("princess_speech_bubble2");
 		speechBubbles[2] = transform.Find("princess_speech_bubble3");
 		speechBubbles[3] = transform.Find("princess_speech_bubble4");
-		speechBubblePosition = (Vector2)speechBubbles [0].position;
+		speechBubblePosition = speechBubbles [0].position;
 		for (int i = 0; i < numberOfSpeakingFrames; i++) {
 			HideSpeechBubble(speechBubbles[i]);
 		}
@@ -48,7 +48,7 @@ public class Princess : MonoBehaviour {
 	void Update () {
 		if (captured) {
 			// While captive, the axe is kept 1000 units above its start.
-			axe.transform.position = (Vector3) (axeStartPosition + new Vector2 (0, 1000));
+			axe.transform.position = axeStartPosition + new Vector2 (0, 1000);
 		}
 		else {
 			if (!axeSet) {
@@ -68,7 +68,7 @@ public class Princess : MonoBehaviour {
 		if ((enraged && !ragingRight) && !GameObject.Find("world").GetComponent<CircleCollider2D>().isTrigger) {
 			enraged = false;
 			anim.SetBool ("Enraged", false);
-			axe.transform.position = (Vector3)(axeStartPosition + new Vector2 (0, 1000));
+			axe.transform.position = axeStartPosition + new Vector2 (0, 1000);
 			GetComponent<Rigidbody2D>().isKinematic = true;
 			GetComponent<BoxCollider2D>().isTrigger = true;
 			StartCoroutine(SpeakToPlayer());

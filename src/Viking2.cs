@@ -25,7 +25,7 @@ public class Viking2 : MonoBehaviour{
 		speechBubbles[5] = transform.Find("viking2_speech_bubble6");
 		// Every bubble is shown at the first bubble's starting place, so all six must line up
 		// there.
-		speechBubblePosition = (Vector2)speechBubbles [0].position;
+		speechBubblePosition = speechBubbles [0].position;
 		for (int i = 0; i < numberOfSpeakingFrames; i++) {
 			HideSpeechBubble(speechBubbles[i]);
 		}

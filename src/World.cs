@@ -20,7 +20,7 @@ public class World : MonoBehaviour {
 			col.gameObject.GetComponent<MovePlayer>().AquireWorld();
 			GetComponent<Rigidbody2D>().isKinematic = true;
 			// Collected on player contact; moved 1000 units above its start and frozen.
-			transform.position = (Vector3)(startPosition + new Vector2 (0, 1000));
+			transform.position = startPosition + new Vector2 (0, 1000);
 		}
 	}
 }
