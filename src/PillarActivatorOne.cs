@@ -18,7 +18,7 @@ public class PillarActivatorOne : MonoBehaviour {
         statManager.setHealth(health);
         // Keeps StatManager from flipping this object when its health runs out.
         statManager.flipOnDeath = false;
-        pillar = (GameObject.Find("rising_pillar1")).transform;
+        pillar = GameObject.Find("rising_pillar1").transform;
         pillarStartPosition = pillar.position;
         startPosition = transform.position;
     }

@@ -23,7 +23,7 @@ public class StatManager : MonoBehaviour {
 	}
 
 	public bool TakeDamage (float damage) {
-		health -= (damage);
+		health -= damage;
 		// The isAlive check makes Die run only once, even though health keeps dropping.
 		if (health <= 0 && isAlive) {
 			Die ();
